@@ -26,15 +26,15 @@ public static class Program
         Show("loading panel shown: " + menu.Loading.activeSelf);
         Wait(4);
         Show("level selection shown: " + menu.levelSelectionPanel.activeSelf + ", main menu shown: " + menu.mainMenuPanel.activeSelf);
-        Tap("level 2, still locked", () => UnityEngine.Object.FindObjectOfType<LevelSelection>().SelectLevel(1));
+        Tap("level 2 (index 1), still locked", () => UnityEngine.Object.FindObjectOfType<LevelSelection>().SelectLevel(1));
         Wait(0.5f);
-        Tap("level 1", () => UnityEngine.Object.FindObjectOfType<LevelSelection>().SelectLevel(0));
+        Tap("level 1 (index 0)", () => UnityEngine.Object.FindObjectOfType<LevelSelection>().SelectLevel(0));
         Wait(0.5f);
 
         PlayLevel();
         GameOver gameOver = UnityEngine.Object.FindObjectOfType<GameOver>();
         Show("level complete panel: " + gameOver.levelComplete.activeSelf + ", rating dialog: " + gameOver.dialog.activeSelf
-            + ", unlocked level: " + PlayerPrefs.GetInt("UnlockedLevel"));
+            + ", UnlockedLevel " + PlayerPrefs.GetInt("UnlockedLevel"));
         Tap("rate later", gameOver.rateuslater);
         Tap("Next", gameOver.Next);
         Wait(0.5f);
@@ -68,7 +68,7 @@ public static class Program
     static void Hud()
     {
         HudCameraScript hud = UnityEngine.Object.FindObjectOfType<HudCameraScript>();
-        Show("level " + (hud.levelPref + 1) + ", time" + hud.timeRemaning.text + ", task: "
+        Show("Level " + hud.levelPref + ", time" + hud.timeRemaning.text + ", task: "
             + hud.levelObjective.transform.GetChild(0).GetComponent<Text>().text + ", player at " + hud.playerObject.transform.position);
     }
 
