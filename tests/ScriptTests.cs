@@ -93,7 +93,7 @@ public class ScriptTests : HostTest
         Assert.False(player.objects[3].activeSelf);
     }
 
-    static void Touch(TouchPhase phase, float x)
+    static void Finger(TouchPhase phase, float x)
     {
         Host.SetTouches(new Touch { fingerId = 1, position = new Vector2(x, 240), phase = phase });
         Host.Frame();
@@ -115,12 +115,12 @@ public class ScriptTests : HostTest
         });
         List<Vector3> moves = new List<Vector3>();
         pad.ControllerMovedEvent += moves.Add;
-        Touch(TouchPhase.Began, 400);
-        Touch(TouchPhase.Moved, 450);
+        Finger(TouchPhase.Began, 400);
+        Finger(TouchPhase.Moved, 450);
         Assert.Equal(new[] { new Vector3(1, 0, 0) }, moves);
         Assert.Equal(0.9f, throwable.CurrentAxisValues.x, 4);
 
-        Touch(TouchPhase.Ended, 450);
+        Finger(TouchPhase.Ended, 450);
         Assert.Equal(0, pad.CurrentAxisValues.x);
         Assert.Equal(0.81f, throwable.CurrentAxisValues.x, 4);
         Host.Run(1);
