@@ -21,6 +21,9 @@ public class CNThrowableTouchpad : CNTouchpad {
 
   protected override void Update() {
     base.Update();
+    if(IsCurrentlyTweaking) {
+      return; // the drag itself moves the control
+    }
 
     // Below this squared length the leftover glide snaps to zero and move events stop firing.
     if(CurrentAxisValues.sqrMagnitude <= 0.001f) {
@@ -28,7 +31,8 @@ public class CNThrowableTouchpad : CNTouchpad {
       return;
     }
 
-    // Decay runs per frame: at 0.9 an axis of 1 falls to about 0.35 after 10 frames.
+    // Decay runs per frame once the finger lifts: at 0.9 an axis of 1 falls to about 0.35 after
+    // 10 frames.
     CurrentAxisValues *= SpeedDecay;
     OnControllerMoved(CurrentAxisValues);
   } // Update

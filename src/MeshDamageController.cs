@@ -90,7 +90,7 @@ public class MeshDamageController : MonoBehaviour
         float tempDist = 999999;
         for (int i = 0; i < vertices.Count; i++)
         {
-            float dist = GetDistance(point, vertices[i]);
+            float dist = GetDistance(point, concrete.transform.TransformPoint(vertices[i]));
             if (dist < tempDist)
             {
                 tempDist = dist;

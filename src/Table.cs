@@ -24,6 +24,7 @@ public class Table : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
+            StopAllCoroutines();
             StartCoroutine(TableEnterExit(true));
         }
     }
@@ -32,6 +33,7 @@ public class Table : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
+            StopAllCoroutines();
             StartCoroutine(TableEnterExit(false));
         }
     }

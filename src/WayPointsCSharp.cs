@@ -84,10 +84,6 @@ public class WayPointsCSharp : MonoBehaviour
             Debug.DrawLine(poseLeft, hit.point, Color.red);
             applyBrak(hit);
         }
-        else
-        {
-            functionState = 0;
-        }
     }
    void applyBrak(RaycastHit mhit)
    {

@@ -113,16 +113,18 @@ public class ScriptTests : HostTest
             throwable = Make<CNThrowableTouchpad>("Throwable Touchpad");
             throwable.transform.parent = camera.transform;
         });
-        List<Vector3> moves = new List<Vector3>();
+        List<Vector3> moves = new List<Vector3>(), throws = new List<Vector3>();
         pad.ControllerMovedEvent += moves.Add;
+        throwable.ControllerMovedEvent += throws.Add;
         Finger(TouchPhase.Began, 400);
         Finger(TouchPhase.Moved, 450);
         Assert.Equal(new[] { new Vector3(1, 0, 0) }, moves);
-        Assert.Equal(0.9f, throwable.CurrentAxisValues.x, 4);
+        Assert.Equal(moves, throws);
+        Assert.Equal(1, throwable.CurrentAxisValues.x, 4);
 
         Finger(TouchPhase.Ended, 450);
         Assert.Equal(0, pad.CurrentAxisValues.x);
-        Assert.Equal(0.81f, throwable.CurrentAxisValues.x, 4);
+        Assert.Equal(0.9f, throwable.CurrentAxisValues.x, 4);
         Host.Run(1);
         Assert.Equal(0, throwable.CurrentAxisValues.x);
     }
@@ -222,6 +224,20 @@ public class ScriptTests : HostTest
         GameObject truck = Make("Truck", car.transform.position + new Vector3(0, 0, 3), "Truck");
         truck.AddComponent<Collider>().size = new Vector3(4, 4, 1);
         Assert.Equal(9f / 60, Step(car), 4);
+
+        // A hardle that only the right ray meets brakes too.
+        GameObject.Find("Tree").SetActive(false);
+        truck.tag = "Hardle";
+        truck.transform.position += new Vector3(0.8f, 0, 0);
+        truck.GetComponent<Collider>().size = new Vector3(0.6f, 4, 1);
+        Assert.Equal(8.1f / 60, Step(car), 4);
+
+        // So does a signal, which no ray meets.
+        truck.SetActive(false);
+        Host.Run(1);
+        Box(Make("Signal", car.transform.position, "signal"), true);
+        Host.Run(0.05f);
+        Assert.True(Step(car) < 9f / 60);
     }
 
     [Fact]

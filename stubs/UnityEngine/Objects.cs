@@ -155,6 +155,7 @@ namespace UnityEngine
         public void Translate(float x, float y, float z) { position += rotation * new Vector3(x, y, z); }
         public void Rotate(float xAngle, float yAngle, float zAngle) { localRotation *= Quaternion.Euler(xAngle, yAngle, zAngle); }
         public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
+        public Vector3 TransformPoint(Vector3 point) { return position + rotation * new Vector3(point.x * localScale.x, point.y * localScale.y, point.z * localScale.z); }
     }
 
     public class RectTransform : Transform
@@ -191,6 +192,9 @@ namespace UnityEngine
         // Only a coroutine started by its method's name stops by that name, as in Unity, and the
         // scripts start none that way.
         public void StopCoroutine(string methodName) { }
+
+        // An Invoke runs as a coroutine here, so this ends it too.
+        public void StopAllCoroutines() { Host.StopRoutines(this); }
     }
 
     public class WaitForSeconds
