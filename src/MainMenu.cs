@@ -93,7 +93,7 @@ public class MainMenu : MonoBehaviour
             PlayerPrefs.SetInt("Toggle", 1);
         }
     }
-    System.Collections.IEnumerator wait()
+    IEnumerator wait()
     
     {
         yield return new WaitForSeconds(4f);

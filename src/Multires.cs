@@ -21,7 +21,7 @@ public class Multires : MonoBehaviour
 
         Screen.orientation = ScreenOrientation.LandscapeLeft;
 
-        render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().GetComponent<Renderer>();
+        render = gameObject.GetComponent<SpriteRenderer>();
 
         Vector3 renderScreenPosition = Camera.main.WorldToScreenPoint(render.transform.localScale);
 

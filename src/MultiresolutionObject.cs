@@ -14,7 +14,7 @@ public class MultiresolutionObject : MonoBehaviour
         x = 800;
         y = 480;
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().GetComponent<Renderer>();
+        render = gameObject.GetComponent<SpriteRenderer>();
 
         Vector3 renderScreenPosition = Camera.main.WorldToScreenPoint(render.transform.localScale);
         float sourceWidth = Screen.width;

@@ -111,10 +111,10 @@ public class UIData : MonoBehaviour {
     {
         // Each new long date string is appended after a slash to AllDay, so the stored text grows
         // by one entry per day played.
-        if (!PlayerPrefs.GetString("AllDay").Contains(DateTime.Now.ToLongDateString().ToString()))
+        if (!PlayerPrefs.GetString("AllDay").Contains(DateTime.Now.ToLongDateString()))
         {
             string dayStr = PlayerPrefs.GetString("AllDay");
-            PlayerPrefs.SetString("AllDay", dayStr + '/' + DateTime.Now.ToLongDateString().ToString());
+            PlayerPrefs.SetString("AllDay", dayStr + '/' + DateTime.Now.ToLongDateString());
             return true;
         }
         return false;
