@@ -26,17 +26,15 @@ public class Multires : MonoBehaviour
         Vector3 renderScreenPosition = Camera.main.WorldToScreenPoint(render.transform.localScale);
 
         float localScaleX = transform.localScale.x;
-        float localScaleY = transform.localScale.y;
 
         // Factor is 0.6 * width / height. A 1920x1080 screen gives about 1.067, and 800x480 gives
         // exactly 1. Only X is applied.
-        float newScaleX = localScaleX * 480.0f / 800.0f * sourceWidth / sourceHeight;
-        float newScaleY = localScaleY * 800.0f / 480.0f * sourceWidth / sourceHeight;
+        float newScaleX = localScaleX * y / x * sourceWidth / sourceHeight;
 
         transform.localScale = new Vector3(newScaleX, transform.localScale.y, transform.localScale.z);
 
         // The x position gets the same factor so spacing from the parent origin keeps its ratio.
-        float localPositionX = transform.localPosition.x * 480 / 800 * sourceWidth / sourceHeight;
+        float localPositionX = transform.localPosition.x * y / x * sourceWidth / sourceHeight;
         transform.localPosition = new Vector3(localPositionX, transform.localPosition.y, transform.localPosition.z);
     }
 }

@@ -21,23 +21,14 @@ public class MultiresolutionObject : MonoBehaviour
         float sourceHeight = Screen.height;
 
         float localScaleX = transform.localScale.x;
-        float localScaleY = transform.localScale.y;
-        float neww = localScaleX * 480.0f / 800.0f * sourceHeight / sourceWidth;
-        float newh = localScaleX * 480.0f / 800.0f * sourceWidth / sourceHeight;
-        float neww1 = localScaleX * 800.0f / 480.0f * sourceWidth / sourceHeight;
-        float newh1 = localScaleX * 800.0f / 480.0f * sourceHeight / sourceWidth;
-
-        float hhh = localScaleY * 480.0f / 800.0f * sourceHeight / sourceWidth;
-        float hwidth = localScaleY * 480.0f / 800.0f * sourceWidth / sourceHeight;
-        float hheight = localScaleY * 800.0f / 480.0f * sourceWidth / sourceHeight;
-        float hwidth1 = localScaleY * 800.0f / 480.0f * sourceHeight / sourceWidth;
+        float newScaleX = localScaleX * y / x * sourceWidth / sourceHeight;
 
         // X scale becomes scale.x * 0.6 * width / height. 1280x720 gives about 1.067, and 800x480
         // leaves it unchanged. Y and Z are kept.
-        transform.localScale = new Vector3(newh, transform.localScale.y, transform.localScale.z);
+        transform.localScale = new Vector3(newScaleX, transform.localScale.y, transform.localScale.z);
 
         // Same factor on x position, measured from the parent origin.
-        float newPositionX = transform.localPosition.x * 480 / 800 * sourceWidth / sourceHeight;
+        float newPositionX = transform.localPosition.x * y / x * sourceWidth / sourceHeight;
         transform.localPosition = new Vector3(newPositionX, transform.localPosition.y, transform.localPosition.z);
 
     }
