@@ -65,21 +65,21 @@ public class WayPointsCSharp : MonoBehaviour
     {
         // Rays point along the car's forward. Origins are offset 0.6 along world X and 0.5 up, and
         // each ray reaches 8 units.
-        Vector3 position = transform.TransformDirection(Vector3.forward);
+        Vector3 direction = transform.TransformDirection(Vector3.forward);
         Vector3 poseRight = new Vector3(transform.position.x + 0.6f, transform.position.y+0.5f, transform.position.z);
         Vector3 poseCenter = new Vector3(transform.position.x , transform.position.y+0.5f, transform.position.z);
         Vector3 poseLeft = new Vector3(transform.position.x - 0.6f, transform.position.y + 0.5f, transform.position.z);
-        if (Physics.Raycast(poseRight, position,out hit,8.0f))
+        if (Physics.Raycast(poseRight, direction,out hit,8.0f))
         {
             Debug.DrawLine(poseRight,hit.point,Color.red);
             applyBrak(hit);
         }
-        if (Physics.Raycast(poseCenter, position,out hit,8.0f))
+        if (Physics.Raycast(poseCenter, direction,out hit,8.0f))
         {
             Debug.DrawLine(poseCenter, hit.point, Color.red);
             applyBrak(hit);
         }
-        if (Physics.Raycast(poseLeft, position,out hit,8.0f))
+        if (Physics.Raycast(poseLeft, direction,out hit,8.0f))
         {
             Debug.DrawLine(poseLeft, hit.point, Color.red);
             applyBrak(hit);
